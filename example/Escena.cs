@@ -52,8 +52,6 @@ public class Escena {
 		gato.g4 = Nuevo("g4");
 		gato.g5 = Nuevo("g5");
 		gato.escudoavionSI = Nuevo("escudoavionSI", false);
-		gato.agujeronegro = Nuevo("agujeronegro");
-		gato.edificios = Nuevo("edificios");
 		gato.electrocudado = Nuevo("electrocudado", false);
 		gato.rastrobrillo = Nuevo("rastrobrillo", false);
 		vigilados = new GameObject[]{ gato.alas, gato.estrellas, gato.escudoavionSI, gato.electrocudado, gato.g1, gato.rastrobrillo, gatito };
