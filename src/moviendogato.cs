@@ -340,6 +340,7 @@ public class moviendogato : MonoBehaviour {
 			}//..END if(health > 0)
 			else {
 				
+				temporizador = false;
 				volar = false;
 				alas.SetActive(false);
 				estrellas.SetActive(false);
