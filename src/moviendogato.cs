@@ -112,6 +112,7 @@ public class moviendogato : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(avioncito, transform.position);
 			
 			temporizador = true;
+			lastHitTime = Time.time;
 			paso = false;
 			
 			Destroy (gato.gameObject);	
@@ -220,6 +221,7 @@ public class moviendogato : MonoBehaviour {
 		if(volar && collision.gameObject.tag == "edificios" && paso){	
 			paso = false;
 			
+			temporizador = false;
 			volar = false;
 			alas.SetActive(false);
 			estrellas.SetActive(false);

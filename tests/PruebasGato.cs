@@ -83,15 +83,20 @@ public class PruebasGato {
 		Assert.Contains("aviso: saliodeavion", salida[5]);
 		Assert.EndsWith("health=0 barra=0 activos: g1 gatito\n", salida[5]);
 		Assert.DoesNotContain("aviso", salida[6]);
+		// The first drain comes a full period after the pickup.
+		Assert.Contains("health=100 ", Jugar("wait 3", "trigger podervolar", "wait 0.1")[2]);
 	}
 
 	[Fact]
 	public void ElEdificioTerminaElVueloTrasLaGracia(){
-		string[] salida = Jugar("tap", "trigger podervolar", "hit edificios", "wait 3.1", "trigger escudoavion", "hit edificios");
+		string[] salida = Jugar("tap", "trigger podervolar", "hit edificios", "wait 3.1", "trigger escudoavion", "hit edificios", "trigger escudoavion", "wait 2");
 		Assert.DoesNotContain("aviso", salida[2]);
 		Assert.EndsWith("activos: alas estrellas gatito\n", salida[2]);
 		Assert.Contains("aviso: saliodeavion", salida[5]);
 		Assert.EndsWith("health=0 barra=0 activos: g1 gatito\n", salida[5]);
+		// The flight is over: no drain ends it again, and a new shield stays.
+		Assert.DoesNotContain("aviso", salida[7]);
+		Assert.Contains("escudoavionSI", salida[7]);
 	}
 
 	[Fact]
