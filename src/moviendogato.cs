@@ -38,7 +38,7 @@ public class moviendogato : MonoBehaviour {
 	private float tiempo;
 	private bool paso = false;
 	private bool comenzar = false;
-	private bool prohidibo = false;
+	private bool prohibido = false;
 	
 	private bool temporizador = false;
 	
@@ -174,10 +174,10 @@ public class moviendogato : MonoBehaviour {
 		}//....END if(gato.gameObject.tag == "poste")
 		
 		if(gato.gameObject.tag == "novolar")
-			prohidibo = true;
+			prohibido = true;
 		
 		if(gato.gameObject.tag == "sivolar")
-			prohidibo = false;
+			prohibido = false;
 		
 		if(gato.gameObject.tag == "escudoavion"){
 		
@@ -275,7 +275,7 @@ public class moviendogato : MonoBehaviour {
 		}//..END if(comenzar)
 		 
 		//CUANDO COLOCO EL MOUSE
-		if(Input.GetMouseButtonDown(0) && !prohidibo) {	
+		if(Input.GetMouseButtonDown(0) && !prohibido) {	
 			
 				rastrobrillo.SetActive (true);										   
 				
