@@ -103,10 +103,10 @@ public class moviendogato : MonoBehaviour {
 	}//...END FixedUpdate()
 	
 	
-    void OnTriggerEnter2D(Collider2D gato) {
+    void OnTriggerEnter2D(Collider2D otro) {
 		
 		//CUANDO AGARRA EL AVIÓN
-		if(gato.gameObject.tag == "podervolar"){		
+		if(otro.gameObject.tag == "podervolar"){		
 			if(configVoces == 0)
 				if(EstadoJuego.estadoJuego.cara != 7)
 					AudioSource.PlayClipAtPoint(avioncito, transform.position);
@@ -115,7 +115,7 @@ public class moviendogato : MonoBehaviour {
 			lastHitTime = Time.time;
 			paso = false;
 			
-			Destroy (gato.gameObject);	
+			Destroy (otro.gameObject);	
 			tiempo = 3.0f;
 			volar = true;
 				
@@ -140,7 +140,7 @@ public class moviendogato : MonoBehaviour {
 		
 		
 		//CUANDO COLISIONA CONTRA LA MUERTE O CON BALA
-		if(gato.gameObject.tag == "muerte" || gato.gameObject.tag == "bala"){			
+		if(otro.gameObject.tag == "muerte" || otro.gameObject.tag == "bala"){			
 			// This else pairs with the inner if, so death voices play only when configVoces is 0.
 			if(configVoces == 0)
 				if(EstadoJuego.estadoJuego.carasalvada == 7)
@@ -154,11 +154,11 @@ public class moviendogato : MonoBehaviour {
 			GameObject gatito = GameObject.Find ("gatito");
 			gatito.SetActive (false);
 			
-		}//....END if(gato.gameObject.tag == "muerte" || gato.gameObject.tag == "bala")
+		}//....END if(otro.gameObject.tag == "muerte" || otro.gameObject.tag == "bala")
 		
 		
 		//CUANDO COLISIONA CONTRA LA ELECTROCUCIÓN
-		if(gato.gameObject.tag == "poste"){
+		if(otro.gameObject.tag == "poste"){
 			if(configVoces == 0)	
 				if(EstadoJuego.estadoJuego.carasalvada == 7)
 					AudioSource.PlayClipAtPoint(muertedross, transform.position);
@@ -171,23 +171,23 @@ public class moviendogato : MonoBehaviour {
 			GameObject gatito = GameObject.Find ("gatito");
 			gatito.SetActive (false);
 			
-		}//....END if(gato.gameObject.tag == "poste")
+		}//....END if(otro.gameObject.tag == "poste")
 		
-		if(gato.gameObject.tag == "novolar")
+		if(otro.gameObject.tag == "novolar")
 			prohibido = true;
 		
-		if(gato.gameObject.tag == "sivolar")
+		if(otro.gameObject.tag == "sivolar")
 			prohibido = false;
 		
-		if(gato.gameObject.tag == "escudoavion"){
+		if(otro.gameObject.tag == "escudoavion"){
 		
 			NotificationCenter.DefaultCenter().PostNotification(this, "tomoescudo");
 			escudoavionSI.SetActive(true);
 			conescudo = true;
-			Destroy (gato.gameObject);
+			Destroy (otro.gameObject);
 		}
 
-    }//...END OnTriggerEnter2D(Collider2D gato)
+    }//...END OnTriggerEnter2D(Collider2D otro)
 	
 	
 	void voces(){
